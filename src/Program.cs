@@ -500,7 +500,7 @@ namespace FFEMME{
 			this.cmbPresets.Name = "cmbPresets";
 			this.cmbPresets.Size = new Size(461, 21);
 			this.cmbPresets.TabIndex = 5;
-			this.cmbPresets.TextChanged += new EventHandler(this.OnCmbPresetsChanged);
+			this.cmbPresets.SelectedIndexChanged += new EventHandler(this.OnCmbPresetsChanged);
 			// txtArguments
 			this.txtArguments.Location = new Point(24, 336);
 			this.txtArguments.Name = "txtArguments";
