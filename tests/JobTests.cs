@@ -187,6 +187,9 @@ namespace FFEMME.Tests{
 				Assert.Equal("John Doe john.doe@mail.example", author);
 				g.Get<Button>("btnClose").PerformClick();
 				Assert.False(g.Win.Visible);
+				// Application.Exit leaves a quit message on this thread, which would end the next test's
+				// first modal dialog at once; DoEvents takes it.
+				Application.DoEvents();
 			}
 		}
 	}
