@@ -13,10 +13,10 @@ namespace FFEMME{
 			string section="";
 			foreach(string l in File.ReadAllLines(path)){
 				string line=l.Trim();
+				int i=line.IndexOf('=');
 				if(line.StartsWith("[")&&line.EndsWith("]")){
 					section=line.Substring(1,line.Length-2).Trim();
-				}else if(line.IndexOf('=')>0){
-					int i=line.IndexOf('=');
+				}else if(i>0){
 					AddSetting(section,line.Substring(0,i).Trim(),line.Substring(i+1).Trim());
 				}
 			}

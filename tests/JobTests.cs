@@ -21,17 +21,17 @@ namespace FFEMME.Tests{
 				string cfg = Path.Combine(g.Data, "cfg.ini");
 				File.WriteAllText(cfg, "[appsettings]\nffmpeg=/usr/bin/ffmpeg\noutputDir=" + g.Dir + "\n");
 				// The program's first start copies the shipped presets and remembers the default skin.
+				string shipped = File.ReadAllText(Path.Combine(Gui.Bin, "presets.txt")), copied = Path.Combine(g.Data, "presets.txt");
 				var p = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Gui.Bin, "FFEMME.exe") + "\""){ UseShellExecute = false });
 				try{
-					for(int i = 0; i < 600 && !(File.Exists(Path.Combine(g.Data, "presets.txt")) && g.Cfg.Contains("default-skin.xml")); i++){
+					for(int i = 0; i < 600 && !(File.Exists(copied) && File.ReadAllText(copied) == shipped && g.Cfg.Contains("default-skin.xml")); i++){
 						Thread.Sleep(100);
 					}
-					Thread.Sleep(500);
 				}finally{
 					if(!p.HasExited) p.Kill();
 				}
 				Assert.Contains("skinPath=" + Path.Combine(Gui.Bin, "default-skin.xml"), g.Cfg);
-				Assert.Equal(File.ReadAllText(Path.Combine(Gui.Bin, "presets.txt")), File.ReadAllText(Path.Combine(g.Data, "presets.txt")));
+				Assert.Equal(shipped, File.ReadAllText(copied));
 				var win = g.Start();
 				Assert.NotNull(win.Icon);
 				Assert.Equal(ColorTranslator.FromHtml("#E0E0E0"), win.BackColor);
