@@ -33,11 +33,11 @@ namespace FFEMME.Tests{
 				g.Get<ListBox>("listStore").Items.AddRange(new object[]{ a, b });
 				g.Get<TextBox>("txtDir").Text = outDir;
 				g.Get<Button>("btnConvert").PerformClick();
-				string[] outputs = { Path.Combine(outDir, "a(1).mp4"), Path.Combine(outDir, "é%b.mp4") };
+				Func<string, string> streams = name => Run("ffprobe", "-v error -show_entries stream=codec_type -of csv=p=0 \"" + Path.Combine(outDir, name) + "\"");
 				string probe = null;
 				for(int i = 0; i < 600 && probe == null; i++){
 					Thread.Sleep(100);
-					probe = Run("ffprobe", "-v error -show_entries stream=codec_type -of csv=p=0 \"" + outputs[0] + "\"") == null ? null : Run("ffprobe", "-v error -show_entries stream=codec_type -of csv=p=0 \"" + outputs[1] + "\"");
+					probe = streams("a(1).mp4") == null ? null : streams("é%b.mp4");
 				}
 				Assert.Equal("video\naudio\n", probe);
 				string bat = File.ReadAllText(Path.Combine(g.Data, "tmp.bat"), Encoding.GetEncoding(1252));
