@@ -175,11 +175,12 @@ namespace FFEMME{
 			try{
 				var file = new System.IO.StreamReader(presetsFile);
 				string line;
-				// The presets file is read as records of three non-empty lines: name, arguments,
-				// extension. Blank lines are skipped, so separators between records are optional.
+				// The presets file is read as records of three lines: name, arguments, extension.
+				// Blank lines between records are skipped, so separators are optional; after a
+				// name, a blank line is an empty arguments or extension field.
 				// A trailing record with fewer than three lines is dropped.
 				while((line = file.ReadLine()) != null) {
-					if(line!=""){
+					if(line!=""||par==1||par==2){
 						par+=1;
 						// The counter cycles 1, 2, 3 and then wraps back to 1.
 						if(par>3){

@@ -107,6 +107,14 @@ namespace FFEMME.Tests{
 				Assert.Equal(new[]{ "Save the preset", "The name is not valid!" }, said);
 				Assert.Equal(saved, File.ReadAllText(presets));
 				Assert.Equal(4, cmb.Items.Count);
+				// An empty arguments box is saved as an empty field, and the records stay in step.
+				g.Get<TextBox>("txtArguments").Text = "";
+				g.Get<TextBox>("txtExt").Text = "mkv";
+				Gui.Answer(() => g.Get<Button>("btnSave").PerformClick(), f => { Gui.Find<TextBox>(f).Text = "Remux"; Gui.Click("OK")(f); }, Gui.Click("OK"));
+				cmb.SelectedIndex = 4;
+				Assert.Equal("Remux", cmb.SelectedItem);
+				Assert.Equal("", g.Get<TextBox>("txtArguments").Text);
+				Assert.Equal("mkv", g.Get<TextBox>("txtExt").Text);
 			}
 		}
 		[Fact]

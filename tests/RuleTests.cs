@@ -10,9 +10,9 @@ namespace FFEMME.Tests{
 	/// </summary>
 	public class RuleTests{
 		[Fact]
-		public void PresetsAreRecordsOfThreeNonEmptyLinesAndTheLastOfANameWins(){
+		public void PresetsAreRecordsOfThreeLinesAndTheLastOfANameWins(){
 			using(var g = new Gui().Seed()){
-				File.WriteAllText(Path.Combine(g.Data, "presets.txt"), "A\n-a\nx\nB\n\n\n-b\ny\n\nA\n-a2\nz\nC\n-c\n");
+				File.WriteAllText(Path.Combine(g.Data, "presets.txt"), "A\n-a\nx\n\n\nB\n-b\ny\nA\n-a2\nz\nC\n-c\n");
 				g.Start();
 				var cmb = g.Get<ComboBox>("cmbPresets");
 				Assert.Equal(new[]{ "A", "B" }, cmb.Items.Cast<string>());
