@@ -311,7 +311,10 @@ namespace FFEMME{
 		}
 		protected void OnCmbPresetsChanged (object sender, EventArgs e){
 			// The selected name always comes from dictPresets, because the combo box is filled
-			// only from its keys.
+			// only from its keys. Nothing is selected while the list is cleared.
+			if(cmbPresets.SelectedItem==null){
+				return;
+			}
 			Pair p= dictPresets[(string)cmbPresets.SelectedItem];
 			txtArguments.Text=p.arguments;
 			txtExt.Text=p.extension;
