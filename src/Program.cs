@@ -114,7 +114,12 @@ namespace FFEMME{
 			/* Set back image .*/
 			try{
 			if(sr.backImage!=""){
+				// The image that it replaces is disposed, which also releases its file.
+				Image old=this.BackgroundImage;
 				this.BackgroundImage = Image.FromFile(sr.backImage);
+				if(old!=null){
+					old.Dispose();
+				}
 			}
 			}catch{}
 			/* Set buttons color .*/
