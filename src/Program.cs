@@ -342,6 +342,7 @@ namespace FFEMME{
 				StreamWriter sw = new StreamWriter(batpath,false,Encoding.GetEncoding(1252));
 				sw.WriteLine("@ECHO OFF");
 				sw.WriteLine("chcp 1252");
+				List<string> taken=new List<string>();
 				foreach(string file in files){
 					string fname=Path.GetFileNameWithoutExtension(file);
 					// When the output directory is empty, the output name has no folder part. It
@@ -353,13 +354,14 @@ namespace FFEMME{
 					int i=0;
 					// Probes for a free output name so no existing file is overwritten. For
 					// example, if "clip.mp4" and "clip(1).mp4" already exist, the output is
-					// "clip(2).mp4". Only the disk is checked, so two queued inputs with the same
-					// base name can map to the same target.
-					while(File.Exists(nf.ToString())){
+					// "clip(2).mp4". Names given to earlier inputs of this queue count as taken
+					// too, so two queued inputs with the same base name get different targets.
+					while(File.Exists(nf.ToString())||taken.Contains(nf.ToString())){
 						i+=1;
 						nf.Clear();
 						nf.Append(outfile+"("+i.ToString()+")."+ext);
 					}
+					taken.Add(nf.ToString());
 					// Every % is doubled because cmd treats a single % in a batch file as the
 					// start of a variable reference. The arguments text is inserted as typed, so
 					// any % in a preset reaches cmd unchanged.

@@ -27,17 +27,20 @@ namespace FFEMME.Tests{
 				foreach(var clip in new[]{ a, b }){
 					Assert.NotNull(Run("ffmpeg", "-v error -f lavfi -i testsrc=duration=1:size=160x120:rate=10 -f lavfi -i sine=duration=1 -shortest \"" + clip + "\""));
 				}
-				// The name that is taken already makes the first output a(1).mp4.
+				// The name that is taken already makes the first output a(1).mp4, and another a.mkv
+				// queued after it gets a(2).mp4.
 				File.WriteAllText(Path.Combine(outDir, "a.mp4"), "");
+				string a2 = Path.Combine(Directory.CreateDirectory(Path.Combine(dir, "more")).FullName, "a.mkv");
+				File.Copy(a, a2);
 				g.Start();
-				g.Get<ListBox>("listStore").Items.AddRange(new object[]{ a, b });
+				g.Get<ListBox>("listStore").Items.AddRange(new object[]{ a, b, a2 });
 				g.Get<TextBox>("txtDir").Text = outDir;
 				g.Get<Button>("btnConvert").PerformClick();
 				Func<string, string> streams = name => Run("ffprobe", "-v error -show_entries stream=codec_type -of csv=p=0 \"" + Path.Combine(outDir, name) + "\"");
 				string probe = null;
 				for(int i = 0; i < 600 && probe == null; i++){
 					Thread.Sleep(100);
-					probe = streams("a(1).mp4") == null ? null : streams("é%b.mp4");
+					probe = streams("a(1).mp4") == null || streams("é%b.mp4") == null ? null : streams("a(2).mp4");
 				}
 				Assert.Equal("video\naudio\n", probe);
 				string bat = File.ReadAllText(Path.Combine(g.Data, "tmp.bat"), Encoding.GetEncoding(1252));
