@@ -72,8 +72,7 @@ namespace FFEMME{
 			}
 			presetsFile=Path.Combine(datapath,"presets.txt");
 			try{
-				bool d= Directory.Exists(datapath);
-				if(!d) {
+				if(!Directory.Exists(datapath)) {
 					Directory.CreateDirectory(datapath);}/*Folder Must Exist*/
 			}catch{}
 			loadPresets();
@@ -153,8 +152,7 @@ namespace FFEMME{
 		private void loadPresets(){
 			dictPresets.Clear();
 			try{
-				bool a = System.IO.File.Exists(presetsFile);
-				if(!a) {
+				if(!File.Exists(presetsFile)) {
 					// On first run, the presets shipped next to the executable are copied into the
 					// per-user folder. If there are none, or the copy fails, an empty file is
 					// created instead.
@@ -169,8 +167,7 @@ namespace FFEMME{
 						}
 					}
 					if(!copied){
-						FileStream fs = System.IO.File.Create(presetsFile);
-						fs.Close();
+						File.Create(presetsFile).Close();
 					}
 				}
 			}catch {}
@@ -178,7 +175,7 @@ namespace FFEMME{
 			Pair currentPair = new Pair();
 			int par=0;
 			try{
-				var file = new System.IO.StreamReader(presetsFile);
+				var file = new StreamReader(presetsFile);
 				string line;
 				// The presets file is read as records of three lines: name, arguments, extension.
 				// Blank lines between records are skipped, so separators are optional; after a
@@ -205,8 +202,7 @@ namespace FFEMME{
 					}
 				}
 				file.Close();
-				var k=dictPresets.Keys;
-				foreach(var key in k){
+				foreach(var key in dictPresets.Keys){
 					cmbPresets.Items.Add(key);
 				}
 				if(cmbPresets.Items.Count>0){
