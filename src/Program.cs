@@ -160,7 +160,7 @@ namespace FFEMME{
 					bool copied=false;
 					if(File.Exists(s)){
 						try{
-							File.Copy(s,Path.Combine(datapath,"presets.txt"),true);
+							File.Copy(s,presetsFile,true);
 							copied=true;
 						}catch{
 							copied=false;
